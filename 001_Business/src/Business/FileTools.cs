@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.IO;
+
+namespace Business {
+    public class FileTools {
+        static void CreateFolder(string mapPathAddress) {
+            try {
+                if (Directory.Exists(mapPathAddress) == false) {
+                    Directory.CreateDirectory(mapPathAddress);
+                }
+            }
+            catch (Exception) {
+                throw;
+            }
+        }
+
+        public static bool SaveFiles(FileCollectionEventArgs e, HttpContext httpCurrent, string folder, Guid taskId) {
+            bool IsSuccess = true;
+            try {
+                List<FileProperty> lstFileProperty = SaveFiles(e, httpCurrent, folder);
+
+                foreach (FileProperty prop in lstFileProperty) {
+                    DataAccess.TblFile.Insert(Guid.NewGuid(), taskId, prop.NewFileName, DateTime.Now, prop.OriginalFileName);
+                }
+
+                IsSuccess = true;
+            }
+            catch (Exception ex) {
+                IsSuccess = false;
+            }
+            return IsSuccess;
+        }
+
+        public static List<FileProperty> SaveFiles(FileCollectionEventArgs e, HttpContext httpCurrent, string folder) {
+            string img_path = httpCurrent.Request.MapPath(httpCurrent.Request.ApplicationPath) + "\\" + folder + "\\";
+            CreateFolder(img_path);
+
+            var postedFiles = e.PostedFiles;
+            var _Result = false;
+            HttpPostedFile iFile = null;
+            List<FileProperty> fileImage = new List<FileProperty>();
+
+            if (e.HasFiles)
+            {
+                foreach (string file in postedFiles)
+                {
+                    FileProperty prop = new FileProperty();
+                    iFile = postedFiles[file];
+
+                    string newFileName = Path.GetRandomFileName() + Path.GetExtension(iFile.FileName);
+                    prop.NewFileName = newFileName;
+                    prop.OriginalFileName = iFile.FileName;
+
+                    if (iFile.ContentLength >= 0)
+                    {
+                        fileImage.Add(prop);
+                        iFile.SaveAs(img_path + newFileName);
+                        _Result = true;
+                    }
+                }
+            }
+            return fileImage;
+        }
+    }
+
+    public class FileProperty {
+        private String _OriginalFileName;
+        public String OriginalFileName {
+            set {
+                _OriginalFileName = value;
+            }
+            get {
+                return _OriginalFileName;
+            }
+        }
+
+        private string _NewFileName;
+        public string NewFileName {
+            set {
+                _NewFileName = value;
+            }
+            get {
+                return _NewFileName;
+            }
+        }
+    }
+}

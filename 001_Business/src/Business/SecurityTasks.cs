@@ -1,0 +1,7 @@
+using System.Security.Principal;
+using System.Web.Security;
+
+namespace Business {
+    class SecurityTasks {
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using System.Xml.Serialization;
+using System.ComponentModel;
+using SubSonic;
+namespace DataAccess {
+	/// <summary>
+	/// This is an ActiveRecord class which wraps the tbl_Dehestan table.
+	/// </summary>
+	[Serializable]
+	public class TblDehestan : ActiveRecord<TblDehestan>, IActiveRecord {
+		#region .ctors and Default Settings
+		public TblDehestan() {
+			SetSQLProps();
+			SetDefaults();
+			MarkNew();
+		}
+		protected static void SetSQLProps() {GetTableSchema();}
+		#endregion
+		#region Schema Accessor
+		public static TableSchema.Table Schema {
+			get {
+				if (BaseSchema == null)
+					SetSQLProps();
+				return BaseSchema;
+			}
+		}
+		private static void GetTableSchema() {
+			if(!IsSchemaInitialized) {
+				TableSchema.Table schema = new TableSchema.Table("tbl_Dehestan", TableType.Table, DataService.GetInstance("mainConnection"));
+				schema.Columns = new TableSchema.TableColumnCollection();
+				schema.SchemaName = @"dbo";
+				
+				TableSchema.TableColumn colvarId = new TableSchema.TableColumn(schema);
+				colvarId.ColumnName = "ID";
+				colvarId.DataType = DbType.Guid;
+				colvarId.IsNullable = false;
+				colvarId.IsPrimaryKey = true;
+				schema.Columns.Add(colvarId);
+				
+				TableSchema.TableColumn colvarBakhshId = new TableSchema.TableColumn(schema);
+				colvarBakhshId.ColumnName = "BakhshID";
+				colvarBakhshId.DataType = DbType.Guid;
+				colvarBakhshId.IsNullable = true;
+				colvarBakhshId.IsPrimaryKey = false;
+				schema.Columns.Add(colvarBakhshId);
+				
+				TableSchema.TableColumn colvarName = new TableSchema.TableColumn(schema);
+				colvarName.ColumnName = "Name";
+				colvarName.DataType = DbType.String;
+				colvarName.MaxLength = 50;
+				colvarName.IsNullable = false;
+				colvarName.IsPrimaryKey = false;
+				schema.Columns.Add(colvarName);
+				
+				BaseSchema = schema;
+				DataService.Providers["mainConnection"].AddSchema("tbl_Dehestan",schema);
+			}
+		}
+		#endregion
+		#region Props
+		
+		[XmlAttribute("Id")]
+		[Bindable(true)]
+		public Guid Id {
+			get { return GetColumnValue<Guid>(Columns.Id); }
+			set { SetColumnValue(Columns.Id, value); }
+		}
+		
+		[XmlAttribute("BakhshId")]
+		[Bindable(true)]
+		public Guid? BakhshId {
+			get { return GetColumnValue<Guid?>(Columns.BakhshId); }
+			set { SetColumnValue(Columns.BakhshId, value); }
+		}
+		
+		[XmlAttribute("Name")]
+		[Bindable(true)]
+		public string Name {
+			get { return GetColumnValue<string>(Columns.Name); }
+			set { SetColumnValue(Columns.Name, value); }
+		}
+		
+		#endregion
+		#region Columns Struct
+		public struct Columns
+		{
+			public static string Id = @"ID";
+			public static string BakhshId = @"BakhshID";
+			public static string Name = @"Name";
+		}
+		#endregion
+	}
+}

@@ -126,12 +126,16 @@ namespace SubSonic {
             }
         }
 
+        List<object> Values {
+            get { return Wheres.Select(w => w.ParameterValue).ToList(); }
+        }
+
         public void Execute() {
-            table.Provider.Execute(Sql, Wheres.Select(w => w.ParameterValue).ToList());
+            table.Provider.Execute(Sql, Values);
         }
 
         public IDataReader ExecuteReader() {
-            return table.Provider.ExecuteReader(Sql, Wheres.Select(w => w.ParameterValue).ToList());
+            return table.Provider.ExecuteReader(Sql, Values);
         }
     }
 

@@ -89,6 +89,7 @@ namespace Tests {
             AspnetRoleCollection roles = new AspnetRoleCollection();
             roles.LoadAndCloseReader(AspnetRole.FetchAll());
             Assert.Equal(3, roles.Count);
+            roles.Add(new AspnetRole { RoleId = Guid.NewGuid() });
             Assert.Equal("Advisor", Assert.Single(roles.Where("RoleName", "Advisor").Filter()).RoleName);
         }
     }

@@ -44,6 +44,7 @@ namespace Tests {
 
             string name = Assert.Single(site.SaveFiles(100));
             Assert.Equal(Site.Content(0, 100), File.ReadAllBytes(Path.Combine(SiteDir, "Uploads", name)));
+            Assert.Empty(site.SaveFiles(new[] { "page.aspx" }, 100));
 
             Guid emptyTask = Guid.NewGuid();
             Assert.Empty(site.SaveFiles());
@@ -63,15 +64,16 @@ namespace Tests {
     // Runs in the ASP.NET application domain: each call makes a POST request carrying files of the
     // given sizes and hands its context to the project's code.
     public class Site : MarshalByRefObject {
+        static readonly string[] Names = { "file0.txt", "file1.png" };
+
         public static byte[] Content(int index, int size) {
             return Enumerable.Repeat((byte)(index + 1), size).ToArray();
         }
 
-        static HttpContext Post(int[] sizes) {
+        static HttpContext Post(int[] sizes, string[] names) {
             MemoryStream body = new MemoryStream();
             for (int i = 0; i < sizes.Length; i++) {
-                byte[] head = Encoding.ASCII.GetBytes("--b\r\nContent-Disposition: form-data; name=\"f" + i + "\"; filename=\"file" + i + (i == 0 ? ".txt" : ".png")
-                    + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                byte[] head = Encoding.ASCII.GetBytes("--b\r\nContent-Disposition: form-data; name=\"f" + i + "\"; filename=\"" + names[i] + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
                 body.Write(head, 0, head.Length);
                 body.Write(Content(i, sizes[i]), 0, sizes[i]);
                 body.Write(Encoding.ASCII.GetBytes("\r\n"), 0, 2);
@@ -81,18 +83,22 @@ namespace Tests {
         }
 
         public string Summary(params int[] sizes) {
-            FileCollectionEventArgs e = new FileCollectionEventArgs(Post(sizes).Request);
+            FileCollectionEventArgs e = new FileCollectionEventArgs(Post(sizes, Names).Request);
             IEnumerable<string> files = e.PostedFiles.AllKeys.Select(k => e.PostedFiles[k].FileName + ":" + e.PostedFiles[k].ContentLength);
             return string.Join(" ", new object[] { e.Count, e.HasFiles, e.TotalSize }.Concat(files));
         }
 
         public bool SaveFiles(Guid taskId, params int[] sizes) {
-            HttpContext context = Post(sizes);
+            HttpContext context = Post(sizes, Names);
             return FileTools.SaveFiles(new FileCollectionEventArgs(context.Request), context, "Uploads", taskId);
         }
 
         public string[] SaveFiles(params int[] sizes) {
-            HttpContext context = Post(sizes);
+            return SaveFiles(Names, sizes);
+        }
+
+        public string[] SaveFiles(string[] names, params int[] sizes) {
+            HttpContext context = Post(sizes, names);
             return FileTools.SaveFiles(new FileCollectionEventArgs(context.Request), context, "Uploads").Select(p => p.NewFileName).ToArray();
         }
 

@@ -28,9 +28,7 @@ namespace DataAccess {
 						object val = pi.GetValue(o, null);
 						switch (w.Comparison) {
 							case SubSonic.Comparison.Equals:
-								// A null property value throws here, because Equals is called on
-								// val.
-								if (!val.Equals(w.ParameterValue)) {
+								if (!object.Equals(val, w.ParameterValue)) {
 									remove = true;
 								}
 								break;

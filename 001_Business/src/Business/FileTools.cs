@@ -5,6 +5,8 @@ using System.IO;
 
 namespace Business {
     public class FileTools {
+        static readonly string[] ServerExtensions = { ".asa", ".asax", ".ascx", ".ashx", ".asmx", ".asp", ".aspx", ".axd", ".cer", ".cshtml", ".master", ".svc", ".vbhtml" };
+
         static void CreateFolder(string mapPathAddress) {
             try {
                 if (Directory.Exists(mapPathAddress) == false) {
@@ -49,11 +51,12 @@ namespace Business {
                     FileProperty prop = new FileProperty();
                     iFile = postedFiles[file];
 
-                    string newFileName = Path.GetRandomFileName() + Path.GetExtension(iFile.FileName);
+                    string extension = Path.GetExtension(iFile.FileName);
+                    string newFileName = Path.GetRandomFileName() + extension;
                     prop.NewFileName = newFileName;
                     prop.OriginalFileName = iFile.FileName;
 
-                    if (iFile.ContentLength >= 0)
+                    if (iFile.ContentLength > 0 && Array.IndexOf(ServerExtensions, extension.TrimEnd().ToLowerInvariant()) < 0)
                     {
                         fileImage.Add(prop);
                         iFile.SaveAs(img_path + newFileName);

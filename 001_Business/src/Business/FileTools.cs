@@ -29,7 +29,7 @@ namespace Business {
 
                 IsSuccess = true;
             }
-            catch (Exception ex) {
+            catch (Exception) {
                 IsSuccess = false;
             }
             return IsSuccess;
@@ -40,7 +40,6 @@ namespace Business {
             CreateFolder(img_path);
 
             var postedFiles = e.PostedFiles;
-            var _Result = false;
             HttpPostedFile iFile = null;
             List<FileProperty> fileImage = new List<FileProperty>();
 
@@ -60,7 +59,6 @@ namespace Business {
                     {
                         fileImage.Add(prop);
                         iFile.SaveAs(img_path + newFileName);
-                        _Result = true;
                     }
                 }
             }

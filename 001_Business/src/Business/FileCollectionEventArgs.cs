@@ -15,7 +15,7 @@ namespace Business {
 
         public bool HasFiles
         {
-            get { return (_HttpRequest.Files.Count > 0 ? true : false); }
+            get { return _HttpRequest.Files.Count > 0; }
         }
 
         public double TotalSize
@@ -31,7 +31,7 @@ namespace Business {
                     iSize += _HttpRequest.Files[i].ContentLength;
                 }
                 // return KB
-                return Math.Round((double)iSize / 1024, 2);
+                return Math.Round(iSize / 1024, 2);
             
             }
         }

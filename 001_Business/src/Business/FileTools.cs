@@ -36,12 +36,12 @@ namespace Business {
         }
 
         public static List<FileProperty> SaveFiles(FileCollectionEventArgs e, HttpContext httpCurrent, string folder) {
-            string img_path = httpCurrent.Request.MapPath(httpCurrent.Request.ApplicationPath) + "\\" + folder + "\\";
-            CreateFolder(img_path);
+            string folderPath = httpCurrent.Request.MapPath(httpCurrent.Request.ApplicationPath) + "\\" + folder + "\\";
+            CreateFolder(folderPath);
 
             var postedFiles = e.PostedFiles;
             HttpPostedFile iFile = null;
-            List<FileProperty> fileImage = new List<FileProperty>();
+            List<FileProperty> savedFiles = new List<FileProperty>();
 
             if (e.HasFiles)
             {
@@ -57,12 +57,12 @@ namespace Business {
 
                     if (iFile.ContentLength > 0 && Array.IndexOf(ServerExtensions, extension.TrimEnd().ToLowerInvariant()) < 0)
                     {
-                        fileImage.Add(prop);
-                        iFile.SaveAs(img_path + newFileName);
+                        savedFiles.Add(prop);
+                        iFile.SaveAs(folderPath + newFileName);
                     }
                 }
             }
-            return fileImage;
+            return savedFiles;
         }
     }
 
